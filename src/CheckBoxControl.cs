@@ -3,7 +3,6 @@ using Microsoft.Win32;
 
 using System.Windows.Controls;
 using System.Windows;
-using Autodesk.AdvanceSteel.CADAccess;
 using Autodesk.AdvanceSteel.DotNetRoots.Units;
 using ASControls;
 

@@ -5,20 +5,11 @@ using System.Linq;
 using Autodesk.AdvanceSteel.ConstructionTypes;
 using Autodesk.AdvanceSteel.DocumentManagement;
 using Autodesk.AdvanceSteel.DotNetRoots.Units;
-using Autodesk.AdvanceSteel.Geometry;
-using Autodesk.AdvanceSteel.Module.Welding;
-using Autodesk.AdvanceSteel.Profiles;
-using Autodesk.AdvanceSteel.Reporting;
 using ASControls;
 using System.Windows;
 using System.Windows.Controls;
-using Autodesk.AdvanceSteel.STEELBase;
-using Autodesk.AdvanceSteel.STEELBase.Enums;
-using Autodesk.AdvanceSteel.Solutions;
 using static Autodesk.AdvanceSteel.ConstructionTypes.IRuleUIBuilder;
 using System.Windows.Media;
-using Autodesk.AdvanceSteel.Constructions.Bolt;
-using Autodesk.AdvanceSteel.Presentation;
 
 namespace ASSteelControls
 {

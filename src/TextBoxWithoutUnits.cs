@@ -4,7 +4,6 @@ using Microsoft.Win32;
 using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Input;
-using Autodesk.AdvanceSteel.CADAccess;
 using Autodesk.AdvanceSteel.DotNetRoots.Units;
 
 namespace ASSteelControls
