@@ -1,6 +1,5 @@
 // Stand-in for the host program's ASControls assembly: plain WPF controls with no data of the
-// host. A selector is a ComboBox that picks one value and raises its event on SelectionChanged; a
-// value set from code is added to its items when missing.
+// host; each selector is a ComboBox that picks one value.
 using System;
 using System.Collections.Generic;
 using System.Windows.Controls;
@@ -45,79 +44,71 @@ namespace ASControls
     }
   }
 
-  public class ASProfileControl : ComboBox
+  /// <summary>
+  /// Base of the stand-in selectors: a ComboBox that picks one value and raises Changed on
+  /// SelectionChanged.
+  /// </summary>
+  public class SelectorComboBox : ComboBox
   {
-    public ASProfileControl(List<string> filter)
+    public SelectorComboBox()
     {
       SelectionChanged += (sender, e) => Changed?.Invoke(this, EventArgs.Empty);
     }
 
     public event EventHandler Changed;
+
+    // A value set from code is added to the items when missing.
+    protected void Pick(object value)
+    {
+      if (!Items.Contains(value))
+        Items.Add(value);
+      SelectedItem = value;
+    }
+  }
+
+  public class ASProfileControl : SelectorComboBox
+  {
+    public ASProfileControl(List<string> filter) { }
 
     public string ProfileName
     {
       get { return (string)SelectedItem; }
-      set { ComboBoxItems.Pick(this, value); }
+      set { Pick(value); }
     }
   }
 
-  public class WeldComboBox : ComboBox
+  public class WeldComboBox : SelectorComboBox
   {
-    public WeldComboBox()
-    {
-      SelectionChanged += (sender, e) => Changed?.Invoke(this, EventArgs.Empty);
-    }
-
-    public event EventHandler Changed;
-
     public int SelectedItemKey
     {
       get { return SelectedItem == null ? -1 : (int)SelectedItem; }
-      set { ComboBoxItems.Pick(this, value); }
+      set { Pick(value); }
     }
   }
 
-  public class ASMaterialControl : ComboBox
+  public class ASMaterialControl : SelectorComboBox
   {
-    public ASMaterialControl()
-    {
-      SelectionChanged += (sender, e) => Changed?.Invoke(this, EventArgs.Empty);
-    }
-
-    public event EventHandler Changed;
-
     public string MaterialKey
     {
       get { return (string)SelectedItem; }
-      set { ComboBoxItems.Pick(this, value); }
+      set { Pick(value); }
     }
   }
 
-  public class ComboBoxFromTable : ComboBox
+  public class ComboBoxFromTable : SelectorComboBox
   {
-    public ComboBoxFromTable()
+    public event EventHandler Selected
     {
-      SelectionChanged += (sender, e) => Selected?.Invoke(this, EventArgs.Empty);
+      add { Changed += value; }
+      remove { Changed -= value; }
     }
-
-    public event EventHandler Selected;
 
     public string TableName { get; set; }
 
     public int SelectionKey
     {
       get { return SelectedItem == null ? -1 : (int)SelectedItem; }
-      set { ComboBoxItems.Pick(this, value); }
-    }
-  }
-
-  internal static class ComboBoxItems
-  {
-    public static void Pick(ComboBox comboBox, object value)
-    {
-      if (!comboBox.Items.Contains(value))
-        comboBox.Items.Add(value);
-      comboBox.SelectedItem = value;
+      set { Pick(value); }
     }
   }
 
