@@ -45,8 +45,8 @@ namespace ASSteelControls
         private void CheckBoxControl_Click(object sender, RoutedEventArgs e)
         {
           
-            // Any exception from a ValueChanged handler is swallowed here, so a failed write
-            // leaves the click applied with no message.
+            // When a ValueChanged handler throws, the click is undone so the box keeps showing the
+            // stored value.
             try
             {
                 RaiseValueChangedEvent();
@@ -54,7 +54,7 @@ namespace ASSteelControls
             }
             catch (Exception)
             {
-
+                IsChecked = !IsChecked;
             }
 
         }

@@ -46,11 +46,12 @@ namespace ASSteelControls
       get { return CurrentValue; }
       set
       {
-        CurrentValue = value;
         if (MyUnits != null)
-          Text = MyUnits.GetUnit(MyUnitType).GetDisplayString(CurrentValue, false, false, false);
+          Text = MyUnits.GetUnit(MyUnitType).GetDisplayString(value, false, false, false);
         else
-          Text = CurrentValue.ToString();
+          Text = value.ToString();
+        // Set after Text, whose TextChanged re-parses the display text and would round the value.
+        CurrentValue = value;
       }
     }
 
@@ -121,7 +122,8 @@ namespace ASSteelControls
     {
       try
       {
-        if (MyUnits.GetUnit(MyUnitType).IsValid(this.Text))
+        if ((MyUnits == null || MyUnits.GetUnit(MyUnitType).IsValid(this.Text))
+          && (AllowNegativeValues || !this.Text.Trim().StartsWith("-")))
         {
           if (MyUnits != null)
           {

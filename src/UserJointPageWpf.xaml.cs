@@ -110,7 +110,8 @@ namespace ASSteelControls
     {
       ICollectionView view = CollectionViewSource.GetDefaultView(dataGrid1.ItemsSource);
       // The filter reads the check box state, so the view must be refreshed to apply the change.
-      view.Refresh();
+      if (view != null)
+        view.Refresh();
     }
 
     /// <summary>
