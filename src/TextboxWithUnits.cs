@@ -128,9 +128,11 @@ namespace ASSteelControls
           if (MyUnits != null)
           {
             // While typing, only CurrentValue changes. Writing Text here would raise TextChanged
-            // again and reformat the text under the caret.
+            // again and reformat the text under the caret. A commit of the unchanged display text
+            // keeps the exact value, which the display may round.
             if (updateText)
-              DoubleValue = MyUnits.GetUnit(MyUnitType).GetDoubleValue(Text);
+              DoubleValue = Text == MyUnits.GetUnit(MyUnitType).GetDisplayString(CurrentValue, false, false, false)
+                ? CurrentValue : MyUnits.GetUnit(MyUnitType).GetDoubleValue(Text);
             else
               CurrentValue = MyUnits.GetUnit(MyUnitType).GetDoubleValue(Text);
           }
