@@ -41,7 +41,7 @@ namespace ASSteelControls
 
             InitializeComponent();
 
-            _imgCtrl.Source = BitmapImageLoader.Instance.getBitmapImage(imageResName, resouceDllName, true); ;
+            _imgCtrl.Source = BitmapImageLoader.Instance.getBitmapImage(imageResName, resouceDllName, true);
 
             this.Loaded += RulePageTemplateWPF_Loaded;
         }
