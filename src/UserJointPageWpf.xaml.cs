@@ -118,18 +118,18 @@ namespace ASSteelControls
     /// Returns true to show an item. Items that are not UserJointParameter are hidden. When
     /// Complete is checked, parameters with GUI set are hidden as well.
     /// </summary>
-    private bool CollectionViewSource_Filter(object sender)
+    private bool CollectionViewSource_Filter(object item)
     {
-      bool bFilterIt = false;
-      UserJointParameter param = sender as UserJointParameter;
+      bool bShowIt = false;
+      UserJointParameter param = item as UserJointParameter;
       if (param != null)
       {
         if (cbCompleteFilter.IsChecked == true && param.GUI == true)
-          bFilterIt = false;
+          bShowIt = false;
         else
-          bFilterIt = true;
+          bShowIt = true;
       }
-      return bFilterIt;
+      return bShowIt;
     }
 
   }
